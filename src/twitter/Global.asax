@@ -1,0 +1,1 @@
+<%@ Application Inherits="twitter.MvcApplication" Language="C#" %>
