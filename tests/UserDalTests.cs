@@ -157,7 +157,10 @@ public class UserDalTests
         Assert.Equal(user.uname, dal.searchname(new u { uname = user.uname }));
         Assert.Equal("No data found", dal.searchname(new u { uname = user.uname + "x" }));
     }
+}
 
+public class StartTests
+{
     [Fact]
     public void StartMakesHandleErrorGlobal()
     {
